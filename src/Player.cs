@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Player : MonoBehaviour {
+    public int hits;
+
+    public void HitMe(int damage) {
+        hits++;
+    }
+}
