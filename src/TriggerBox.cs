@@ -20,7 +20,7 @@ public class TriggerBox : MonoBehaviour
     /// on enemies hit through a "HitBox" collider and on the player.
     /// </summary>
     public void EnemyDamage(Vector3 direction) {
-        RaycastHit[] colliders = Physics.SphereCastAll(transform.position, 1f, transform.position, 0.1f);
+        RaycastHit[] colliders = Physics.SphereCastAll(transform.position, 1f, direction, 0.1f);
         for(int i = 0; i < colliders.Length; i++)
         {
             if (colliders[i].collider.GetComponent<Rigidbody>() != null && colliders[i].collider.transform.root != gameObject.transform.root)

@@ -109,7 +109,7 @@ public class Rigidbody : Component
 public static class Physics
 {
     public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance) =>
-        Scene.All<Collider>().Where(c => (c.transform.position + origin * -1).magnitude <= radius + maxDistance)
+        Scene.All<Collider>().Where(c => direction.magnitude > 0 && (c.transform.position + origin * -1).magnitude <= radius + maxDistance)
             .Select(c => new RaycastHit { collider = c }).ToArray();
 }
 

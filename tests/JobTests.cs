@@ -45,7 +45,7 @@ public class JobTests
     {
         var player = Example.Build().player;
         Example.Run(2.5f);
-        var at = player.transform.position;
+        var at = player.transform.position = default;
         var hit = Enemies().Take(2).ToList();
         hit.ForEach(e => e.transform.position = at);
         var fist = player.children[0].GetComponent<TriggerBox>();
